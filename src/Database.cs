@@ -335,10 +335,10 @@ public class Database : MonoBehaviour
                     }
                     return true;
                 }               
-            // Valmiera and Eiropa compare plain ints. The list clears once it holds _itemCount
-            // entries, and the current draw is then accepted and added after the clear.
+            // Valmiera and Eiropa compare plain ints. Once the list holds _itemCount entries the
+            // category is used up: the draw is accepted, the list clears and the draw is added.
             case "Valmiera":
-                if (usedValmieraIndexes.Contains(index))
+                if (usedValmieraIndexes.Count < _itemCount && usedValmieraIndexes.Contains(index))
                 {
                     return false;
                 }
@@ -352,7 +352,7 @@ public class Database : MonoBehaviour
                     return true;
                 }          
             case "Eiropa":
-                if (usedEiropaIndexes.Contains(index))
+                if (usedEiropaIndexes.Count < _itemCount && usedEiropaIndexes.Contains(index))
                 {
                     return false;
                 }

@@ -48,12 +48,12 @@ public class PlayerScoreList : MonoBehaviour {
         {
             GameObject entry = Instantiate(playerScoreEntryPrefab);
             entry.transform.SetParent(transform, false);
-            entry.transform.Find("Name").GetComponent<Text>().text = name;
-            entry.transform.Find("Volmarini").GetComponent<Text>().text = scoreManager.GetScore(name, "Volmarini").ToString();
-            entry.transform.Find("Valmiera").GetComponent<Text>().text = scoreManager.GetScore(name, "Valmiera").ToString();
-            entry.transform.Find("Eiropa").GetComponent<Text>().text = scoreManager.GetScore(name, "Eiropa").ToString();
-            entry.transform.Find("Profesija").GetComponent<Text>().text = scoreManager.GetScore(name, "Profesija").ToString();
-            entry.transform.Find("Labdariba").GetComponent<Text>().text = scoreManager.GetScore(name, "Labdariba").ToString();
+            entry.transform.Find("Name").GetComponent<Text>().text = names[i];
+            entry.transform.Find("Volmarini").GetComponent<Text>().text = scoreManager.GetScore(names[i], "Volmarini").ToString();
+            entry.transform.Find("Valmiera").GetComponent<Text>().text = scoreManager.GetScore(names[i], "Valmiera").ToString();
+            entry.transform.Find("Eiropa").GetComponent<Text>().text = scoreManager.GetScore(names[i], "Eiropa").ToString();
+            entry.transform.Find("Profesija").GetComponent<Text>().text = scoreManager.GetScore(names[i], "Profesija").ToString();
+            entry.transform.Find("Labdariba").GetComponent<Text>().text = scoreManager.GetScore(names[i], "Labdariba").ToString();
         }
     }
 
