@@ -47,6 +47,7 @@ public abstract class GameTest
     {
         Setup(names);
         DiceThrowScript_PlayerOrder.setActivePlayer = 1;
+        DiceThrowScript.diceRolledValue = 1;
         PlayerMovement.hasReachedTile = false;
         Load("GameScene_v2");
         Host.Run(3f);
