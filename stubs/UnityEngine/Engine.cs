@@ -15,13 +15,12 @@ namespace UnityEngine
         public static float time { get; internal set; }
     }
 
-    public enum KeyCode { None, Space, Escape, BackQuote, Return }
+    public enum KeyCode { None, Space, Escape, BackQuote }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
     public struct Touch
     {
-        public Vector2 position;
         public Vector2 deltaPosition;
         public TouchPhase phase;
     }
@@ -40,7 +39,6 @@ namespace UnityEngine
         public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0f;
         public static int touchCount => touchList.Count;
         public static Touch GetTouch(int index) => touchList[index];
-        public static Touch[] touches => touchList.ToArray();
     }
 
     public static class Debug
@@ -55,8 +53,6 @@ namespace UnityEngine
         static System.Random generator = new System.Random(0);
         public static void InitState(int seed) => generator = new System.Random(seed);
         public static int Range(int min, int max) => max <= min ? min : generator.Next(min, max);
-        public static float Range(float min, float max) => min + (float)generator.NextDouble() * (max - min);
-        public static float value => (float)generator.NextDouble();
     }
 
     public static class Application
