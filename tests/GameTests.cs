@@ -52,9 +52,11 @@ public class GameTests : GameTest
         Assert.True(Host.RunUntil(() => PlayerController.player1.transform.position == Tile(thrown), 5));
         Assert.Equal(0, PlayerMovement.p2_currentPos);
 
-        // Landing on a question tile waits for the answer; any other tile passes the turn by itself.
-        if (PointManager.isQuestionTile || Find<Donate>().donateCanvas.enabled || Find<Requalify>().requalifyCanvas.enabled)
-            return;
+        // The tile's rule runs once the piece has stood there a second; windows wait for the player.
+        Host.Run(3.5f);
+        if (Find<Database>().questionCanvas.enabled) Find<Database>().checkAnswerA();
+        if (Find<Donate>().donateCanvas.enabled) Find<Donate>().donateNo();
+        if (Find<Requalify>().requalifyCanvas.enabled) Find<Requalify>().DeclineRequalify();
         Assert.True(Host.RunUntil(() => DiceThrowScript.diceEnabled, 10));
         Assert.Same(thrown == 6 ? PlayerController.player1 : PlayerController.player2, PlayerController.instance.activePlayer);
     }
