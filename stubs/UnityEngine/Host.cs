@@ -175,20 +175,26 @@ namespace UnityEngine
             if (operation != null) operation.isDone = true;
         }
 
-        /// <summary>Awake, then OnEnable, for each component of the active hierarchy not yet awake.</summary>
-        internal static void Wake(GameObject root)
+        /// <summary>
+        /// Awake, then OnEnable, for each component of the active hierarchy not yet awake; OnEnable
+        /// alone for those awake already, when the hierarchy is activated again.
+        /// </summary>
+        internal static void Wake(GameObject root, bool activated = false)
         {
             if (building) return;
-            foreach (Transform t in root.AllInHierarchy<Transform>(false).ToList()) WakeComponents(t.gameObject);
+            foreach (Transform t in root.AllInHierarchy<Transform>(false).ToList()) WakeComponents(t.gameObject, activated);
         }
 
-        static void WakeComponents(GameObject go)
+        static void WakeComponents(GameObject go, bool activated = false)
         {
             foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToList())
             {
-                if (mb.awoken || mb.destroyed || !mb.gameObject.activeInHierarchy) continue;
-                mb.awoken = true;
-                Call(mb, "Awake");
+                if (mb.destroyed || !mb.gameObject.activeInHierarchy || (mb.awoken && !activated)) continue;
+                if (!mb.awoken)
+                {
+                    mb.awoken = true;
+                    Call(mb, "Awake");
+                }
                 if (mb.enabled && mb.gameObject.activeInHierarchy) Call(mb, "OnEnable");
             }
         }

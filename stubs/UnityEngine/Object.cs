@@ -119,7 +119,7 @@ namespace UnityEngine
             bool wasActive = activeInHierarchy;
             _activeSelf = value;
             if (wasActive == activeInHierarchy || isPrefab) return;
-            if (value) Host.Wake(this);
+            if (value) Host.Wake(this, true);
             else
                 foreach (MonoBehaviour mb in AllInHierarchy<MonoBehaviour>(true))
                     if (mb.awoken && mb.enabled) Host.Call(mb, "OnDisable");
