@@ -241,8 +241,7 @@ public class GameTests : GameTest
 
         Land(4);
         Assert.Equal("ārsts", PlayerController.activeProf);
-        string answer = database.answerAText.text == "Ar stetoskopu" || database.answerAText.text == "Zobārsts" ? "A" : "B";
-        if (answer == "A") database.checkAnswerA(); else database.checkAnswerB();
+        if (database.answerAText.text == "Ar stetoskopu") database.checkAnswerA(); else database.checkAnswerB();
         Host.Run(2.1f);
         Assert.True(database.questionCanvas.enabled);
         Assert.Equal("Kurā mēnesī Latvijā sākas mācību gads?", database.questionText.text);

@@ -112,12 +112,13 @@ namespace UnityEngine
             Time.deltaTime = Time.frameLength * Time.timeScale;
             Time.time += Time.deltaTime;
 
-            foreach (GameObject go in Live())
+            List<GameObject> live = Live();
+            foreach (GameObject go in live)
             {
                 go.GetComponent<Rigidbody>()?.Step(Time.deltaTime);
                 go.GetComponent<NavMeshAgent>()?.Step(Time.deltaTime);
             }
-            List<MonoBehaviour> running = Live().SelectMany(g => g.components.OfType<MonoBehaviour>())
+            List<MonoBehaviour> running = live.SelectMany(g => g.components.OfType<MonoBehaviour>())
                 .Where(m => m.awoken && m.enabled).ToList();
             foreach (MonoBehaviour mb in running)
                 if (!mb.started && Running(mb)) { mb.started = true; Call(mb, "Start"); }
