@@ -116,6 +116,8 @@ public class PointManager : MonoBehaviour
 		InfoUpdate("Clear");
 		mayorTxt.text = "Neviens no spēlētājiem nav mērs.";
 		eiroKomTxt.text = "Neviens no spēlētājiem nav Eiropas komisārs.";
+		mayorPlayer = null;
+		eiroKomPlayer = null;
 	}
 
 	/// <summary>

@@ -313,4 +313,19 @@ public class GameTests : GameTest
         Load("FinishScene");
         Assert.Equal("Neizšķirts!", Find<FinishScript>().congratText.text);
     }
+
+    [Fact]
+    public void ANewGameForgetsTheLastGamesTitles()
+    {
+        PointManager.mayorPlayer = "Bruno";
+        PointManager.eiroKomPlayer = "Anna";
+        StartGame("Anna", "Bruno");
+        Assert.Null(PointManager.mayorPlayer);
+        Assert.Null(PointManager.eiroKomPlayer);
+        PointManager.p1_volmariniPoints = 3; PointManager.p1_valmPoints = 0; PointManager.p1_profPoints = 0; PointManager.p1_eiroPoints = 0; PointManager.p1_labdPoints = 0;
+        PointManager.p2_volmariniPoints = 5; PointManager.p2_valmPoints = 0; PointManager.p2_profPoints = 0; PointManager.p2_eiroPoints = 0; PointManager.p2_labdPoints = 0;
+        Load("FinishScene");
+        Assert.Equal("Anna: 3", Find<FinishScript>().pointsP1Text.text);
+        Assert.Equal("Bruno: 5", Find<FinishScript>().pointsP2Text.text);
+    }
 }
