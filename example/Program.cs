@@ -175,8 +175,8 @@ public static class Program
 
     static void RunUntil(Func<bool> condition, float seconds)
     {
-        for (float waited = 0; waited < seconds && !condition(); waited += Time.frameLength) Run(Time.frameLength);
-        if (!condition()) throw new TimeoutException("The game did not get there in " + seconds + " s.");
+        // Host.RunUntil checks the condition after every frame, so the messages print as they come.
+        if (!Host.RunUntil(() => { PrintMessages(); return condition(); }, seconds)) throw new TimeoutException("The game did not get there in " + seconds + " s.");
     }
 
     /// <summary>Prints each message once, when GameInfoManager queues it.</summary>

@@ -325,7 +325,8 @@ public class GameTests : GameTest
         PointManager.p1_volmariniPoints = 3; PointManager.p1_valmPoints = 0; PointManager.p1_profPoints = 0; PointManager.p1_eiroPoints = 0; PointManager.p1_labdPoints = 0;
         PointManager.p2_volmariniPoints = 5; PointManager.p2_valmPoints = 0; PointManager.p2_profPoints = 0; PointManager.p2_eiroPoints = 0; PointManager.p2_labdPoints = 0;
         Load("FinishScene");
-        Assert.Equal("Anna: 3", Find<FinishScript>().pointsP1Text.text);
-        Assert.Equal("Bruno: 5", Find<FinishScript>().pointsP2Text.text);
+        FinishScript finish = Find<FinishScript>();
+        Assert.Equal("Anna: 3", finish.pointsP1Text.text);
+        Assert.Equal("Bruno: 5", finish.pointsP2Text.text);
     }
 }

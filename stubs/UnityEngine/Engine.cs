@@ -104,7 +104,7 @@ namespace UnityEngine
         public float fieldOfView = 60f;
 
         /// <summary>The first active, enabled camera tagged MainCamera.</summary>
-        public static Camera main => Host.sceneObjects.Where(g => !g.destroyed && g.activeInHierarchy && g.tag == "MainCamera")
+        public static Camera main => Host.Live().Where(g => g.tag == "MainCamera")
             .Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
     }
 
@@ -146,10 +146,10 @@ namespace UnityEngine
             hitInfo = default;
             bool found = false;
             Vector3 dir = direction.normalized;
-            foreach (GameObject go in Host.sceneObjects.ToList())
+            foreach (GameObject go in Host.Live().ToList())
             {
                 Collider c = go.GetComponent<Collider>();
-                if (c == null || go.destroyed || !go.activeInHierarchy) continue;
+                if (c == null) continue;
                 Vector3 oc = c.transform.position - origin;
                 // A ray that starts inside a collider does not hit it.
                 if (oc.sqrMagnitude <= c.radius * c.radius) continue;

@@ -112,7 +112,7 @@ namespace UnityEngine
             Time.deltaTime = Time.frameLength * Time.timeScale;
             Time.time += Time.deltaTime;
 
-            List<GameObject> live = Live();
+            List<GameObject> live = Live().ToList();
             foreach (GameObject go in live)
             {
                 go.GetComponent<Rigidbody>()?.Step(Time.deltaTime);
@@ -148,20 +148,24 @@ namespace UnityEngine
             Input.touchList.Clear();
         }
 
-        static List<GameObject> Live() => sceneObjects.Where(g => !g.destroyed && g.activeInHierarchy).ToList();
+        /// <summary>The scene's objects that are neither destroyed nor inactive.</summary>
+        internal static IEnumerable<GameObject> Live() => sceneObjects.Where(g => !g.destroyed && g.activeInHierarchy);
         static bool Running(MonoBehaviour mb) => !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy;
 
         internal static AsyncOperation QueueLoad(string name)
         {
-            if (!builders.ContainsKey(name)) throw new ArgumentException("Scene '" + name + "' is not registered with the host.");
+            Builder(name);
             pendingScene = name;
             loadFrame = frame + 1;
             return pendingLoad = new AsyncOperation();
         }
 
+        static Action Builder(string name) =>
+            builders.TryGetValue(name, out Action builder) ? builder : throw new ArgumentException("Scene '" + name + "' is not registered with the host.");
+
         static void Load(string name)
         {
-            if (!builders.TryGetValue(name, out Action builder)) throw new ArgumentException("Scene '" + name + "' is not registered with the host.");
+            Action builder = Builder(name);
             AsyncOperation operation = pendingLoad;
             pendingScene = null;
             pendingLoad = null;

@@ -45,9 +45,8 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            foreach (GameObject go in Host.sceneObjects)
+            foreach (GameObject go in Host.Live())
             {
-                if (go.destroyed || !go.activeInHierarchy) continue;
                 if (go is T t) return t;
                 foreach (Component c in go.components)
                     if (c is T found && !c.destroyed) return found;
@@ -148,10 +147,10 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>() => AllInHierarchy<T>(false).ToArray();
 
         public static GameObject Find(string name) =>
-            Host.sceneObjects.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.name == name);
+            Host.Live().FirstOrDefault(g => g.name == name);
 
         public static GameObject FindGameObjectWithTag(string tag) =>
-            Host.sceneObjects.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.tag == tag);
+            Host.Live().FirstOrDefault(g => g.tag == tag);
     }
 
     public class Transform : Component
