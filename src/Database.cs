@@ -183,7 +183,7 @@ public class Database : MonoBehaviour
 
                 // A rejected draw is redrawn by recursion. When that call returns, this one still
                 // runs the code below with the same fields.
-                if (CheckQuestionAvailability("Profesija",questionIndex))
+                if (CheckQuestionAvailability("Profesija",questionIndex, PlayerController.activeProf))
                 {
                 }
                 else
@@ -291,7 +291,7 @@ public class Database : MonoBehaviour
         _dbr.Close(); _dbr = null;
         _dbcm.Dispose(); _dbcm = null;
 
-        if (CheckQuestionAvailability("Profesija",questionIndex))
+        if (CheckQuestionAvailability("Profesija",questionIndex, newProf))
         {
 
         }
@@ -315,12 +315,17 @@ public class Database : MonoBehaviour
         answerCText.text = answerC;
     }
 
-    private bool CheckQuestionAvailability(string type, int index)
+    /// <summary>
+    /// profession is the one that the Profesija question was drawn for.
+    /// </summary>
+    private bool CheckQuestionAvailability(string type, int index, string profession = null)
     {
         switch(type)
         {
+            // A used question is refused only while its profession still has one that is not in
+            // the list, so a profession whose questions are all used asks one again.
             case "Profesija":
-                if (usedProfessionIndexes.Contains(new UsedProfessions (PlayerController.activeProf, questionIndex)))
+                if (usedProfessionIndexes.Contains(new UsedProfessions (profession, questionIndex)) && usedProfessionIndexes.FindAll(u => u.profession == profession).Count < ProfessionQuestionCount(profession))
                 {
                     return false;
                 }
@@ -370,6 +375,22 @@ public class Database : MonoBehaviour
             default:
                 return true;
         }
+    }
+
+    /// <summary>
+    /// How many Profesija rows the profession has.
+    /// </summary>
+    private int ProfessionQuestionCount(string profession)
+    {
+        _dbcm = _dbc.CreateCommand();
+        _dbcm.CommandText = "SELECT COUNT(*) FROM Profesija WHERE `Profesija`=@prof";
+        IDbDataParameter profParam = _dbcm.CreateParameter();
+        profParam.ParameterName = "@prof";
+        profParam.Value = profession ?? string.Empty;
+        _dbcm.Parameters.Add(profParam);
+        int count = Convert.ToInt32(_dbcm.ExecuteScalar());
+        _dbcm.Dispose(); _dbcm = null;
+        return count;
     }
 
     #region Atbildes
@@ -659,5 +680,17 @@ public class UsedProfessions
     {
         this.profession = _profession;
         this.index = _index;
+    }
+
+    // The used list's Contains compares entries by profession and index.
+    public override bool Equals(object obj)
+    {
+        UsedProfessions other = obj as UsedProfessions;
+        return other != null && other.profession == profession && other.index == index;
+    }
+
+    public override int GetHashCode()
+    {
+        return index;
     }
 }

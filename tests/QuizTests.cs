@@ -80,6 +80,23 @@ public class QuizTests : GameTest
         }
         Assert.Equal(8, asked.Take(8).Distinct().Count());
         Assert.Equal(8, asked.Skip(8).Take(8).Distinct().Count());
+
+        asked.Clear();
+        for (int i = 0; i < 10; i++)
+        {
+            database.generateNumber("Profesija");
+            database.generateQuestion("Profesija");
+            asked.Add(database.questionText.text);
+        }
+        Assert.All(Enumerable.Range(1, 9), i => Assert.NotEqual(asked[i - 1], asked[i]));
+
+        // A profession with one question asks it again once it is used up.
+        PlayerManager.instance.player1_ProfessionExtra = "frizieris";
+        PlayerManager.instance.player1_HasExtra = true;
+        PlayerController.instance.UpdateProfessions();
+        database.GenerateExtraQuestion();
+        database.GenerateExtraQuestion();
+        Assert.Equal("Ar ko frizieris griež matus?", database.questionText.text);
     }
 
     [Fact]
