@@ -54,9 +54,8 @@ public class CameraFollowPlayer : MonoBehaviour
 	{
       // Reassigned every frame so the camera moves to whoever becomes active.
       target = PlayerController.instance.activePlayer.transform;
-      // rotation.y is a quaternion component in [-1, 1] that is read here as Euler degrees, so
-      // this turns by at most one degree.
-      Quaternion camYRotation = Quaternion.Euler(0, camera.transform.rotation.y, 0);
+      // The camera's heading alone, so the pivot and the occlusion checks turn with it.
+      Quaternion camYRotation = Quaternion.Euler(0, camera.transform.eulerAngles.y, 0);
 		if(target && isEnabled)
 		{
 			if(!isThirdPersonCam)
@@ -70,9 +69,9 @@ public class CameraFollowPlayer : MonoBehaviour
             Vector3 camPos = targetCamOffset;
 
             // Walks z toward zero in 0.5 steps until a spot sees the target both ways, e.g. -3
-            // tries -3, -2.5 … -0.5. The walk starts from the stored z, so the offset only ever
-            // moves closer.
-            for (float zOffset = targetCamOffset.z; zOffset < 0; zOffset += 0.5f)
+            // tries -3, -2.5 … -0.5. The walk starts from the configured z, so the camera goes
+            // back out once the view clears.
+            for (float zOffset = camOffset.z; zOffset < 0; zOffset += 0.5f)
             {
                camPos.z = zOffset;
                if (DoubleViewingPosCheck(pivotPos + camYRotation * camPos))
@@ -103,7 +102,7 @@ public class CameraFollowPlayer : MonoBehaviour
 		// Only non-trigger colliders other than the target block the view. The ray is capped at
 		// relCameraPosMag.
 		if(Physics.Raycast(checkPos, target.position - checkPos, out hit, relCameraPosMag))
-			if(hit.transform != target && !hit.transform.GetComponent<Collider>().isTrigger)
+			if(hit.transform != target && !hit.collider.isTrigger)
 				return false;
 		return true;
 	}
@@ -112,7 +111,7 @@ public class CameraFollowPlayer : MonoBehaviour
 	{
 		RaycastHit hit;
 		if(Physics.Raycast(target.position, checkPos - target.position, out hit, relCameraPosMag))
-			if(hit.transform != target && !hit.transform.GetComponent<Collider>().isTrigger)
+			if(hit.transform != target && !hit.collider.isTrigger)
 				return false;
 		return true;
 	}

@@ -424,7 +424,7 @@ public class DiceThrowScript_PlayerOrder : MonoBehaviour
 		{
 			// progress runs from 0 to 1 and is scaled to a whole percent, e.g. 0.45 becomes 45.
 			int loadProgress = (int)(async.progress * 100);
-			loadingSlider.value += loadProgress;
+			loadingSlider.value = loadProgress;
 			yield return null;
 		}
 	}

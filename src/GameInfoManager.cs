@@ -52,8 +52,10 @@ public class GameInfoManager : MonoBehaviour {
     public void CreateNewMessage(string newMessage, bool autoHide)
     {
         messagesToDisplay.Add(new Messages(newMessage, autoHide));
-        // Every call starts a FadeIn, even while an earlier message is still showing.
-        StartCoroutine(FadeIn());
+        // The raycaster is on from a FadeIn until FadeOut finds the queue empty. Meanwhile a new
+        // message waits in the queue, and FadeOut shows it next.
+        if (!gRaycast.enabled)
+            StartCoroutine(FadeIn());
 	}
 
     public void CloseMessage()

@@ -44,7 +44,7 @@ public class LoadingScreen : MonoBehaviour
         {
             // progress runs from 0 to 1 and is scaled to a whole percent, e.g. 0.9 becomes 90.
             int loadProgress = (int)(async.progress * 100);
-            loadingSlider.value += loadProgress;
+            loadingSlider.value = loadProgress;
             yield return null;
         }
     }

@@ -69,9 +69,9 @@ public class MoveCamera : MonoBehaviour
             }
             else // Third person camera
             {
-                // With distanceUp 3, distanceAway 5 and an offset of 3.8, the goal is 3 up and 8.8
-                // behind the target.
-                targetPos = target.position + Vector3.up * distanceUp - target.forward * (distanceAway + distanceOffset);
+                // With distanceUp 3, distanceAway 5 and an offset of 3.8, the goal is 3 up and 1.2
+                // behind the target, in front of what blocks the view.
+                targetPos = target.position + Vector3.up * distanceUp - target.forward * (distanceAway - distanceOffset);
 
                 transform.position = Vector3.Lerp(transform.position, targetPos, Time.deltaTime * smooth);
 

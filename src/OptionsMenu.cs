@@ -122,14 +122,12 @@ public class OptionsMenu : MonoBehaviour
             resolutionDropdown.options.Add(new Dropdown.OptionData(ResToString(resolutions[i])));
             resolutionDropdown.options[i].text = ResToString(resolutions[i]);
             resolutionDropdown.value = i;
-            // A listener is added once per resolution, so one dropdown change calls SetResolution
-            // as many times as there are resolutions, all with the same arguments.
-            resolutionDropdown.onValueChanged.AddListener(delegate {
-                // Reads the selected index at call time, not the loop index, so every copy of the
-                // listener applies the current choice.
-                Screen.SetResolution(resolutions[resolutionDropdown.value].width, resolutions[resolutionDropdown.value].height, fullscreen);
-            });
         }
+        // Added once the list is filled, so filling it leaves the screen as it is and a change
+        // applies the chosen resolution once.
+        resolutionDropdown.onValueChanged.AddListener(delegate {
+            Screen.SetResolution(resolutions[resolutionDropdown.value].width, resolutions[resolutionDropdown.value].height, fullscreen);
+        });
 
         x = 0;
         while (x < qualityNames.Length)

@@ -17,7 +17,8 @@ public class PlayerScoreList : MonoBehaviour {
         playerCount = PlayerManager.instance.player_Count;
 
 		// Keeps the current counter value, so no rebuild happens until the first score change.
-		lastChangeCounter = scoreManager.GetChangeCounter();
+		if (scoreManager != null)
+			lastChangeCounter = scoreManager.GetChangeCounter();
 	}
 
     void Update()

@@ -505,13 +505,11 @@ public class PlayerSetup : MonoBehaviour
 
         while (!async.isDone)
         {
-            // progress runs from 0 to 1 (Unity reports up to 0.9 until activation). The slider is
-            // incremented by the percentage each frame rather than set to it, so with a default
-            // 0–1 slider it saturates on the first frame with nonzero progress: at 0.5, it adds
-            // 50.
+            // progress runs from 0 to 1 (Unity reports up to 0.9 until activation) and is scaled
+            // to a whole percent, so the slider's maximum should be 100: 0.5 shows as 50.
             int loadProgress = (int)(async.progress * 100);
 
-            loadingSlider.value += loadProgress;
+            loadingSlider.value = loadProgress;
             yield return null;
         }
 

@@ -41,6 +41,8 @@ public class TextPopup : MonoBehaviour {
 
 	public void SpawnText (string message, bool addPoints)
 	{
+		// An earlier popup's move would end first and hide this one.
+		StopAllCoroutines();
 		popupText.text = message;
 		popupGroup.alpha = 1;	// makes sure the text is visible
 		if (addPoints == true) {

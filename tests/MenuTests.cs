@@ -56,9 +56,12 @@ public class MenuTests : GameTest
     [Fact]
     public void OptionsListResolutionsAndQualitiesAndSetCameraSpeeds()
     {
+        Screen.SetResolution(1600, 900, false);
         Load("MainMenu");
         Find<MainMenu>().ShowOptions();
         Host.Frame();
+        Assert.Equal(1600, Screen.width);
+        Assert.False(Screen.fullScreen);
         OptionsMenu options = Find<OptionsMenu>();
         Assert.Equal(new[] { "1280x720", "1600x900", "1920x1080" }, options.resolutionDropdown.options.Select(o => o.text));
         Assert.Equal(2, options.resolutionDropdown.value);

@@ -31,6 +31,16 @@ public class UiTests : GameTest
         Assert.Empty(info.messagesToDisplay);
         Assert.True(WowCamera.switchView);
         Assert.False(info.GetComponent<GraphicRaycaster>().enabled);
+
+        info.CreateNewMessage("Pirmā", true);
+        Host.Run(2f);
+        info.CreateNewMessage("Otrā", true);
+        Host.Run(6f);
+        Assert.True(group.alpha >= 1f);
+        Assert.Equal("Otrā", info.GetComponentInChildren<Text>().text);
+        Assert.Equal(new[] { "Otrā" }, Messages());
+        Host.Run(5f);
+        Assert.Empty(info.messagesToDisplay);
     }
 
     [Fact]
@@ -157,12 +167,25 @@ public class UiTests : GameTest
         Host.Run(3f);
         Vector3 goal = piece.position + Vector3.up * move.distanceUp - piece.forward * move.distanceAway;
         Assert.True(Vector3.Distance(goal, main.transform.position) < 0.1f);
+        GameObject wall = new GameObject("Wall");
+        wall.transform.position = Vector3.Lerp(piece.position, main.transform.position, 0.5f);
+        wall.AddComponent<Collider>();
+        float away = Vector3.Distance(piece.position, main.transform.position);
+        Host.Frame();
+        Assert.True(Vector3.Distance(piece.position, main.transform.position) < away);
         Object.Destroy(move);
+        Host.Frame();
 
         main.transform.position = piece.position + new Vector3(0, 3, -8);
+        main.transform.rotation = Quaternion.Euler(0, 90, 0);
+        wall.transform.position = piece.position + new Vector3(-1.5f, 0.85f, 0);
         CameraFollowPlayer follow = main.AddComponent<CameraFollowPlayer>();
         Host.Run(3f);
-        Assert.True(Vector3.Distance(piece.position + new Vector3(0, 1, 0) + main.transform.rotation * follow.camOffset, main.transform.position) < 0.1f);
+        Vector3 pivot = piece.position + new Vector3(0, 1, 0);
+        Assert.True(Vector3.Distance(pivot + main.transform.rotation * new Vector3(0, 0.7f, -1.5f), main.transform.position) < 0.1f);
+        Object.Destroy(wall);
+        Host.Run(3f);
+        Assert.True(Vector3.Distance(pivot + main.transform.rotation * follow.camOffset, main.transform.position) < 0.1f);
         Object.Destroy(follow);
 
         GameObject orbiter = new GameObject("Orbiter");

@@ -270,6 +270,12 @@ namespace UnityEngine
             return c;
         }
 
+        internal static void StopCoroutines(MonoBehaviour owner)
+        {
+            foreach (Coroutine c in coroutines)
+                if (ReferenceEquals(c.owner, owner)) c.done = true;
+        }
+
         static void StepCoroutines()
         {
             foreach (Coroutine c in coroutines.ToList())

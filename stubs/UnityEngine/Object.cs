@@ -87,6 +87,7 @@ namespace UnityEngine
         internal bool awoken, started;
 
         public Coroutine StartCoroutine(System.Collections.IEnumerator routine) => Host.StartCoroutine(this, routine);
+        public void StopAllCoroutines() => Host.StopCoroutines(this);
     }
 
     public sealed class GameObject : Object
@@ -164,6 +165,9 @@ namespace UnityEngine
         public Vector3 forward => rotation * Vector3.forward;
         public Vector3 right => rotation * Vector3.right;
         public Vector3 up => rotation * Vector3.up;
+        /// <summary>The turns round x, y and z, each in 0 to 360, that Quaternion.Euler builds this rotation from.</summary>
+        public Vector3 eulerAngles => new Vector3(Degrees(Math.Asin(Mathf.Clamp(-forward.y, -1f, 1f))), Degrees(Math.Atan2(forward.x, forward.z)), Degrees(Math.Atan2(right.y, up.y)));
+        static float Degrees(double radians) => ((float)(radians * Mathf.Rad2Deg) % 360f + 360f) % 360f;
 
         public Transform parent { get => _parent; set => SetParent(value); }
         public int childCount => children.Count;
