@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Mono.Data.SqliteClient;
 using System;
 using System.Linq;
 
@@ -58,8 +57,7 @@ public class FinishScript : MonoBehaviour {
                 // PLAYER ONE
 				pointsP1 = PointManager.p1_volmariniPoints + PointManager.p1_valmPoints + PointManager.p1_profPoints + PointManager.p1_eiroPoints + (PointManager.p1_labdPoints * 2);
                 // Bonuses must be added before the texts and pointArray below are built, or they
-                // would not show or count toward the winner. With the mayor bonus the example
-                // above becomes 11.
+                // would not show or count toward the winner.
                 CheckIfPlayerWasMayorOrEiroKom();
 
 				pointsP1Text.text = PlayerManager.instance.player1_Name + ": " + pointsP1;
@@ -152,9 +150,8 @@ public class FinishScript : MonoBehaviour {
     void GetHighestPoints() {
         // Max needs a non-empty array, which the player_Count switch provides for 1 to 4 players.
         int maxValue = pointArray.Max();
-        // Despite its name, this is the position of the first highest total: 0 for player 1
-        // through 3 for player 4.
-        int maxValueCount = pointArray.ToList().IndexOf(maxValue);
+        // The position of the first highest total: 0 for player 1 through 3 for player 4.
+        int maxValueIndex = pointArray.ToList().IndexOf(maxValue);
         int duplicatesCounter = 0;
 
         // Check for duplicates
@@ -186,7 +183,7 @@ public class FinishScript : MonoBehaviour {
         if (hasDuplicates == false)
         {
             // Reached only with a single top score, so the first-max index is the winner.
-            switch (maxValueCount)
+            switch (maxValueIndex)
             {
                 case 0:
                     congratText.text = "Uzvarēja " + PlayerManager.instance.player1_Name + "! Apsveicu!";
@@ -279,7 +276,7 @@ public class FinishScript : MonoBehaviour {
 
         // Max throws on an empty list, so this relies on player_Count being 1 to 4.
         int maxValue = pointsList.Max();
-        int maxValueCount = pointsList.IndexOf(maxValue);
+        int maxValueIndex = pointsList.IndexOf(maxValue);
         int duplicatesCounter = 0;
 
         // Check for duplicates
@@ -299,7 +296,7 @@ public class FinishScript : MonoBehaviour {
         }
 
         if (hasDub == false) {
-            switch (maxValueCount) {
+            switch (maxValueIndex) {
                 case 0:
                     lieliskaisSpecialists.text = PlayerManager.instance.player1_Name;
                     break;
@@ -351,7 +348,7 @@ public class FinishScript : MonoBehaviour {
         }
 
         int maxValue = pointsList.Max();
-        int maxValueCount = pointsList.IndexOf(maxValue);
+        int maxValueIndex = pointsList.IndexOf(maxValue);
         int duplicatesCounter = 0;
 
         // Check for duplicates
@@ -371,7 +368,7 @@ public class FinishScript : MonoBehaviour {
         }
 
         if (hasDub == false) {
-            switch (maxValueCount) {
+            switch (maxValueIndex) {
                 case 0:
                     valmierasPatriots.text = PlayerManager.instance.player1_Name;
                     break;
@@ -423,7 +420,7 @@ public class FinishScript : MonoBehaviour {
         }
 
         int maxValue = pointsList.Max();
-        int maxValueCount = pointsList.IndexOf(maxValue);
+        int maxValueIndex = pointsList.IndexOf(maxValue);
         int duplicatesCounter = 0;
 
         // Check for duplicates
@@ -449,7 +446,7 @@ public class FinishScript : MonoBehaviour {
 
         if (hasDub == false)
         {
-            switch (maxValueCount)
+            switch (maxValueIndex)
             {
                 case 0:
                     eiropasPilsonis.text = PlayerManager.instance.player1_Name;
@@ -503,7 +500,7 @@ public class FinishScript : MonoBehaviour {
         }
 
         int maxValue = pointsList.Max();
-        int maxValueCount = pointsList.IndexOf(maxValue);
+        int maxValueIndex = pointsList.IndexOf(maxValue);
         int duplicatesCounter = 0;
 
         // Check for duplicates
@@ -523,7 +520,7 @@ public class FinishScript : MonoBehaviour {
         }
 
         if (hasDub == false) {
-            switch(maxValueCount) {
+            switch(maxValueIndex) {
                 case 0:
                     superFilantrops.text = PlayerManager.instance.player1_Name;
                     break;
