@@ -31,7 +31,7 @@ public class OptionsMenu : MonoBehaviour
     private int screenHeight;
 
     private string[] qualityNames;
-    private int x;
+    private int qualityIndex;
 
     private void Start()
     {
@@ -129,13 +129,13 @@ public class OptionsMenu : MonoBehaviour
             Screen.SetResolution(resolutions[resolutionDropdown.value].width, resolutions[resolutionDropdown.value].height, fullscreen);
         });
 
-        x = 0;
-        while (x < qualityNames.Length)
+        qualityIndex = 0;
+        while (qualityIndex < qualityNames.Length)
         {
-            qualityDropdown.options.Add(new Dropdown.OptionData(QualityToString(qualityNames[x])));
-            qualityDropdown.options[x].text = QualityToString(qualityNames[x]);
-            qualityDropdown.value = x;
-            x++;
+            qualityDropdown.options.Add(new Dropdown.OptionData(QualityToString(qualityNames[qualityIndex])));
+            qualityDropdown.options[qualityIndex].text = QualityToString(qualityNames[qualityIndex]);
+            qualityDropdown.value = qualityIndex;
+            qualityIndex++;
         }
 
         // Index comes straight from the current quality level, which always lies within

@@ -47,7 +47,7 @@ public class PlayerSetup : MonoBehaviour
 
     public Text alertText;
 
-    private Button[] usedProfessions;
+    private Button[] professionButtons;
 
     public Color disabledColor;
     public Color enabledColor;
@@ -339,16 +339,16 @@ public class PlayerSetup : MonoBehaviour
         switch (playerNumber)
         {
             case 1:
-                usedProfessions = professionPanel_P1.GetComponentsInChildren<Button>();
+                professionButtons = professionPanel_P1.GetComponentsInChildren<Button>();
                 break;
             case 2:
-                usedProfessions = professionPanel_P2.GetComponentsInChildren<Button>();
+                professionButtons = professionPanel_P2.GetComponentsInChildren<Button>();
                 break;
             case 3:
-                usedProfessions = professionPanel_P3.GetComponentsInChildren<Button>();
+                professionButtons = professionPanel_P3.GetComponentsInChildren<Button>();
                 break;
             case 4:
-                usedProfessions = professionPanel_P4.GetComponentsInChildren<Button>();
+                professionButtons = professionPanel_P4.GetComponentsInChildren<Button>();
                 break;
         }
         // Availability is recomputed here, before buttons are toggled, so the panel reflects every
@@ -361,15 +361,15 @@ public class PlayerSetup : MonoBehaviour
             // that there are at least as many buttons as list entries. A button is only toggled
             // when its label text equals the profession at the same index, so a reordered panel
             // leaves buttons unchanged rather than toggling the wrong one.
-            if (PlayerManager.instance._professionList[i].profession == usedProfessions[i].GetComponentInChildren<Text>().text)
+            if (PlayerManager.instance._professionList[i].profession == professionButtons[i].GetComponentInChildren<Text>().text)
             {
                 if (!PlayerManager.instance._professionList[i].isAvailable)
                 {
-                    usedProfessions[i].interactable = false;
+                    professionButtons[i].interactable = false;
                 }
                 else
                 {
-                    usedProfessions[i].interactable = true;
+                    professionButtons[i].interactable = true;
                 }
 
             }
