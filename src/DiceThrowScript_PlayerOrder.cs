@@ -397,7 +397,7 @@ public class DiceThrowScript_PlayerOrder : MonoBehaviour
 			// next round.
 			ResetPoints ();
 			GameInfoManager.instance.CreateNewMessage ("Jāmet vēlreiz! Met " + player1 + ".", true);
-			activePlayer = (player1);
+			activePlayer = player1;
 		}
 	}
 

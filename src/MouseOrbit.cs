@@ -42,7 +42,7 @@ public class MouseOrbit : MonoBehaviour
             else
             {
                 // Rotates the object's back, not its front, toward the target.
-                _myTransform.rotation = Quaternion.FromToRotation(-Vector3.forward, (new Vector3(target.position.x, target.position.y, target.position.z) - _myTransform.position).normalized);
+                _myTransform.rotation = Quaternion.FromToRotation(-Vector3.forward, (target.position - _myTransform.position).normalized);
 
                 float distance = Vector3.Distance(target.position, _myTransform.position);
                 // Within minDistance, alpha eases toward 0; otherwise it eases back toward 1 at
